@@ -57,6 +57,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public void SendFeedbackMail()
 	{
+		Application.OpenURL("mailto:feedback@studio.example");
 	}
 
 	public void privacy(){

@@ -58,8 +58,8 @@ namespace UnityEngine {
 
 		public T GetComponentInParent<T>() where T : Component {
 			for (var t = transform; t != null; t = t.parent)
-				if (t.GetComponent<T>() != null)
-					return t.GetComponent<T>();
+				if (t.GetComponent<T>() is T found)
+					return found;
 			return null;
 		}
 

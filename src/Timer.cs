@@ -93,6 +93,7 @@ public class Timer : MonoBehaviour {
 			PlayerPrefs.SetInt("timeUp",1);
 			PlayerPrefs.Save();
 			GameObject.Find("GameController").GetComponent<GameController>().SendMessage("TimesUp");
+			enabled = false;
 			
 		}
 

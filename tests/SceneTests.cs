@@ -49,6 +49,7 @@ public class SceneTests {
 		Scene.Act("wait 119");
 		Assert.Equal("0 : 0", Scene.timer.text);
 		Assert.True(Scene.game.TimesUp_Dialogue.activeSelf);
+		Assert.False(Scene.timer.GetComponent<Timer>().enabled);
 		Assert.Equal("GameOver", PlayerPrefs.GetString("LevelEnd"));
 		Assert.Equal(1, PlayerPrefs.GetInt("timeUp"));
 	}

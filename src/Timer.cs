@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections.Generic;
 public class Timer : MonoBehaviour {
 
 
 	private float minutes,seconds,miliseconds;
-	private static Dictionary <string, int > dz;
 	// Use this for initialization
 	void Start () {
 		// This restores a paused time scale. The countdown runs on Time.deltaTime, so it would

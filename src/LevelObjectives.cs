@@ -22,14 +22,14 @@ public class LevelObjectives : MonoBehaviour {
 	}
 	 
 	
-	void OnTriggerEnter(Collider stay)
+	void OnTriggerEnter(Collider col)
 
 	{
-		Debug.Log(stay.gameObject.name+"-----name");
+		Debug.Log(col.gameObject.name+"-----name");
 		// The car's trigger collider must be an object named exactly "Collision".
-		if(stay.gameObject.name.Equals("Collision"))
+		if(col.gameObject.name.Equals("Collision"))
 		{
-			Debug.Log(stay.gameObject.name+"-----name--car");
+			Debug.Log(col.gameObject.name+"-----name--car");
 			//enable next target and objective
 			if(NextTarget!=null)
 			{
@@ -60,15 +60,15 @@ public class LevelObjectives : MonoBehaviour {
 				// This needs at least one child, or GetChild throws.
 				gameObject.transform.GetChild(0).gameObject.SetActive(false);
 
-				stay.GetComponentInParent<VehicleControl>().enabled=false;
-				stay.GetComponentInParent<Rigidbody>().isKinematic=true;
+				col.GetComponentInParent<VehicleControl>().enabled=false;
+				col.GetComponentInParent<Rigidbody>().isKinematic=true;
 				GameObject.Find("GameController").GetComponent<GameController>().SendMessage("LevelCompleted");
 			}
 
 			if(isLatTraget)
 			{
-				stay.GetComponentInParent<VehicleControl>().enabled=false;
-				stay.GetComponentInParent<Rigidbody>().isKinematic=true;
+				col.GetComponentInParent<VehicleControl>().enabled=false;
+				col.GetComponentInParent<Rigidbody>().isKinematic=true;
 			}
 
 
